@@ -72,13 +72,30 @@ namespace AutomationToolbar.Tests
         }
 
         [Fact]
-        public void StartsWithNoGroupsWhenTheFileCannotBeRead()
+        public void KeepsAFileThatCannotBeReadAndSaysSo()
         {
-            File.WriteAllText(XmlPath, File.ReadAllText(XmlPath).Replace("<Slope>0.001</Slope>", "<Slope>0</Slope>"));
-            using (Form form = new Form1())
+            string unreadable = File.ReadAllText(XmlPath).Replace("<Slope>0.001</Slope>", "<Slope>0</Slope>");
+            File.WriteAllText(XmlPath, unreadable);
+            string told = null;
+            using (Timer dismiss = new Timer { Interval = 200, Enabled = true })
             {
+                // Closes the message box that the constructor shows, and keeps its caption.
+                dismiss.Tick += delegate
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        told = open.Text;
+                        open.Close();
+                    }
+                };
+                Form form = new Form1();
+                dismiss.Stop();
+                Assert.Equal("Automation Toolbar", told);
                 Assert.Empty(TabNames(form));
+                form.Show();
+                form.Close();
             }
+            Assert.Equal(unreadable, File.ReadAllText(XmlPath));
         }
     }
 }

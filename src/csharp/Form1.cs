@@ -18,6 +18,7 @@ namespace AutomationToolbar
 
         List<UnitGroup> UnitGroups;
         XmlSerializer Serializer;
+        bool keepUnitsFile;
 
         protected override void Dispose(bool disposing)
         {
@@ -99,8 +100,15 @@ namespace AutomationToolbar
                 UnitGroups = (Serializer.Deserialize(XmlReader.Create(reader, settings))) as List<UnitGroup>;
                 reader.Close();
             }
-            catch
+            catch (FileNotFoundException)
             {
+                UnitGroups = new List<UnitGroup>();
+            }
+            catch (System.Exception ex)
+            {
+                // An unreadable file is left as it is, not saved over on close.
+                keepUnitsFile = true;
+                MessageBox.Show("The unit groups could not be read, and units.xml will be left as it is.\n" + ex.Message, "Automation Toolbar");
                 UnitGroups = new List<UnitGroup>();
             }
             InitializeComponent();
@@ -123,6 +131,10 @@ namespace AutomationToolbar
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Save units to XML file
+            if (keepUnitsFile)
+            {
+                return;
+            }
             string xmlPath = Application.UserAppDataPath + "\\units.xml";
             TextWriter writer = new StreamWriter(xmlPath);
             Serializer.Serialize(writer, UnitGroups);
