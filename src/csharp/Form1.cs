@@ -80,11 +80,6 @@ namespace AutomationToolbar
             this.PerformLayout();
 
         }
-
-        public int Unused()
-        {
-            return 0;
-        }
         #endregion
 
         public Form1()
